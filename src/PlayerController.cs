@@ -156,9 +156,12 @@ public class PlayerController : MonoBehaviour
             SpeedText.color = Color.black;
             ScreanText.color = Color.black;
             // Rewrites the current step's instruction every frame while under the limit, replacing
-            // "OverSpeed". TextScrean also re-sets SpeedLimitText, which has no effect because
-            // count has not changed.
-            TextScrean();
+            // "OverSpeed", but not while the game over banner shows why the run ended. TextScrean
+            // also re-sets SpeedLimitText, which has no effect because count has not changed.
+            if (!GOobj.activeSelf)
+            {
+                TextScrean();
+            }
         }
 
         float val;
