@@ -21,6 +21,8 @@ public class SignalScript : MonoBehaviour {
 			if (CUBE!=null) {
 				CUBE.SetActive (false);
 			}
+			StopCoroutine ("YellowSignal");
+			StopCoroutine ("GreenSignal");
 			StartCoroutine("YellowSignal");
 			StartCoroutine ("GreenSignal");
 		}
