@@ -112,7 +112,7 @@ public class PlayerController : MonoBehaviour
         // units moved at slider 4 gives 0.5 * 4 * 3 = 6, shown as "6". A slider at 0 reads as 0
         // even while the train is moving.
         Speed = (PosDifference.magnitude) * slider.value * 3;
-        SpeedText.text = string.Empty + Speed.ToString("f0");
+        SpeedText.text = Speed.ToString("f0");
         // Restarts itself by name, so the speed is re-sampled about every 0.1 s for the whole life
         // of the object. Stopping the "SpeedReader" coroutine by name is the only way to end the
         // loop.
@@ -164,11 +164,9 @@ public class PlayerController : MonoBehaviour
             }
         }
 
-        float val;
-        val = slider.value;
         // Engine sound plays only above a slider value of 1, so a slider resting between 0 and 1
         // is silent.
-        if (val > 1f)
+        if (slider.value > 1f)
         {
             TrainRunning.enabled = true;
         }
@@ -990,18 +988,17 @@ public class PlayerController : MonoBehaviour
         {
             float fadeTime = GameObject.Find("Main Camera").GetComponent<Fade>().BeganFade(1);
             yield return new WaitForSeconds(fadeTime);
-            int scenceIndex = (SceneManager.GetActiveScene().buildIndex);
+            int sceneIndex = SceneManager.GetActiveScene().buildIndex;
             // CurrentLevel stores the next build index, so scene order in the build settings must
             // follow level order.
-            PlayerPrefs.SetInt("CurrentLevel", scenceIndex + 1);
+            PlayerPrefs.SetInt("CurrentLevel", sceneIndex + 1);
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
             }
 
-            // The expression reduces to the CurrentLevel value just stored, so this loads the
-            // build index one past the current scene.
-            SceneManager.LoadScene(scenceIndex -= scenceIndex - PlayerPrefs.GetInt("CurrentLevel"));
+            // Loads the CurrentLevel value just stored, the build index one past the current scene.
+            SceneManager.LoadScene(PlayerPrefs.GetInt("CurrentLevel"));
         }
     }
 
