@@ -134,12 +134,12 @@ public class PlayerController : MonoBehaviour
         // SpeedLimitText holds the active limit as text. It must always be a plain integer string,
         // or Convert.ToInt32 throws here every frame. The "Completed" steps leave the previous
         // limit in place.
-        int temper = System.Convert.ToInt32(SpeedLimitText.text);
+        int speedLimit = System.Convert.ToInt32(SpeedLimitText.text);
         // Convert.ToInt32 on a double rounds to the nearest integer, with halves going to even. A
         // reading of 20.4 against a limit of 20 counts as 20 and does not trip overspeed.
-        int abs = System.Convert.ToInt32(Speed);
+        int roundedSpeed = System.Convert.ToInt32(Speed);
 
-        if (abs > temper)
+        if (roundedSpeed > speedLimit)
         {
             SpeedText.color = Color.red;
             ScreanText.text = "OverSpeed";
