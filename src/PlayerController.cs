@@ -941,10 +941,10 @@ public class PlayerController : MonoBehaviour
     {
         // The level is complete only while the train rests in the end trigger and the end object's
         // first grandchild under child 1 is active. OnTriggerStay repeats every physics step, so
-        // GameCOMPIen can be started several times.
+        // GameCompleteIen can be started several times.
         if (other.gameObject.tag == "end" && other.transform.GetChild(1).transform.GetChild(0).transform.gameObject.activeInHierarchy == true)
         {
-            StartCoroutine("GameCOMPIen");
+            StartCoroutine("GameCompleteIen");
         }
         if (other.gameObject.tag == "ManOnTrack" && TrainHorn.isPlaying == true)
         {
@@ -956,7 +956,7 @@ public class PlayerController : MonoBehaviour
     }
 
     //Game Completion Code
-     IEnumerator GameCOMPIen()
+     IEnumerator GameCompleteIen()
     {
         GCobj.SetActive(true);
         // Setting the slider to zero makes the speed read 0 and silences the engine during the
