@@ -118,13 +118,13 @@ public class SceanManager : MonoBehaviour {
 		// Waits the duration BeganFade returns so the scene loads after the fade.
 		float fadeTime = GameObject.Find ("Main Camera").GetComponent<Fade> ().BeganFade (1);
 		yield return new WaitForSeconds (fadeTime);
-		int a = PlayerPrefs.GetInt ("CurrentLevel");
+		int level = PlayerPrefs.GetInt ("CurrentLevel");
 		// A missing key reads 0. Values 0 and 1 both load build index 2, because index 1 is the
 		// menu that Splash loads.
-		if (a <= 1) {
-			a = 2;
+		if (level <= 1) {
+			level = 2;
 		}
-		UnityEngine.SceneManagement.SceneManager.LoadScene (a);
+		UnityEngine.SceneManagement.SceneManager.LoadScene (level);
 	}
 
 	public void ExitBtn()
