@@ -74,20 +74,20 @@ public class InstructionScript : MonoBehaviour
     {
         
     }
-    public void InRight(int a)
+    public void InRight(int page)
     {
-        InstructionIMG[a].GetComponent<Animator>().Play("rightin");
+        InstructionIMG[page].GetComponent<Animator>().Play("rightin");
     }
-    public void InLeft(int a)
+    public void InLeft(int page)
     {
-        InstructionIMG[a].GetComponent<Animator>().Play("leftin");
+        InstructionIMG[page].GetComponent<Animator>().Play("leftin");
     }
-    public void OutLeft(int a)
+    public void OutLeft(int page)
     {
-        InstructionIMG[a].GetComponent<Animator>().Play("leftout");
+        InstructionIMG[page].GetComponent<Animator>().Play("leftout");
     }
-    public void OutRight(int a)
+    public void OutRight(int page)
     {
-        InstructionIMG[a].GetComponent<Animator>().Play("rightout");
+        InstructionIMG[page].GetComponent<Animator>().Play("rightout");
     }
 }
